@@ -1,0 +1,80 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Same as Level27, but with a second KlidSalibi switch tested at the end, toggled twice.
+/// </summary>
+public class Level28 : MonoBehaviour
+{
+    public GameObject[] Lamps;
+    bool codition;
+
+    private void Update()
+    {
+        if (GameManeger.canChekLevel)
+        {
+            this.codition = true;
+            GameManeger.canChekLevel = false;
+            this.StartCoroutine(this.ienum());
+        }
+    }
+
+    IEnumerator ienum()
+    {
+        yield return new WaitForSeconds(1);
+        this.Lamps = GameObject.FindGameObjectsWithTag("Lamp");
+        GameObject[] klidTabdils = GameObject.FindGameObjectsWithTag("KlidTabdil");
+        GameObject[] klidSalibis = GameObject.FindGameObjectsWithTag("KlidSalibi");
+        if (klidSalibis.Length == 2 && this.Lamps.Length == 1 && klidTabdils.Length == 2)
+        {
+            bool r = this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
+            klidSalibis[0].GetComponentInChildren<Salibi>().click();
+            yield return new WaitForSeconds(1.5f);
+            // Each step replaces the result, so only the last click of the second KlidSalibi
+            // switch decides the outcome.
+            this.codition = r != this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
+
+            r = this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
+            klidSalibis[0].GetComponentInChildren<Salibi>().click();
+            yield return new WaitForSeconds(1.5f);
+            this.codition = r != this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
+
+            r = this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
+            klidTabdils[0].GetComponentInChildren<SwitchTabdil>().click();
+            yield return new WaitForSeconds(1.5f);
+            this.codition = r != this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
+
+            r = this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
+            klidTabdils[1].GetComponentInChildren<SwitchTabdil>().click();
+            yield return new WaitForSeconds(1.5f);
+            this.codition = r != this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
+
+            r = this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
+            klidTabdils[0].GetComponentInChildren<SwitchTabdil>().click();
+            yield return new WaitForSeconds(1.5f);
+            this.codition = r != this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
+
+            r = this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
+            klidSalibis[1].GetComponentInChildren<Salibi>().click();
+            yield return new WaitForSeconds(1.5f);
+            this.codition = r != this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
+
+            r = this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
+            klidSalibis[1].GetComponentInChildren<Salibi>().click();
+            yield return new WaitForSeconds(1.5f);
+            this.codition = r != this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
+
+            yield return new WaitForSeconds(1);
+        }
+        else
+        {
+            this.codition = false;
+        }
+        if (this.codition)
+            GameManeger.win = true;
+        else
+            GameManeger.loose = true;
+    }
+}
