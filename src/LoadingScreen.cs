@@ -44,10 +44,13 @@ public class LoadingScreen : MonoBehaviour
 	{
 
 
-		// Unlike the int overload, this one starts a fade even when canLoad is already false.
+		// Like the int overload, a request while a fade is running is only counted.
 		levelCout ++;
-		canLoad = false;
-		StartCoroutine(Fade(levelN));
+		if(canLoad)
+		{
+			StartCoroutine(Fade(levelN));
+			canLoad = false;
+		}
 	}
 	
 	IEnumerator Fade(int leveName)

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -14,25 +16,42 @@ public abstract class World : IDisposable
 
     protected World()
     {
-        Player.Reset();
+        Fresh();
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", GetType().Name);
         PlayerPrefs.DeleteAll();
+        sink = (message, stack, type) => log.Add(type == LogType.Error ? "error: " + message : message);
+        Application.logMessageReceived += sink;
+    }
+
+    /// <summary>A new run of the program: the world and the statics go, PlayerPrefs stay on disk.</summary>
+    protected static void Fresh()
+    {
+        Player.Reset();
+        Application.persistentDataPath = Application.persistentDataPath;
         GameManeger.win = GameManeger.loose = GameManeger.half = GameManeger.canChekLevel = false;
         GameManeger.turnOnTest = true;
         ConnectPointsWithCubeMesh.isDraging = ConnectPointsWithCubeMesh.totalDrag = false;
         ConnectPointsWithCubeMesh.canTransferTag = true;
         LevelsManeger.musicGameIsReducing = false;
-        AdadPlugin.adadInitialized = false;
+        AppManeger.started = AdadPlugin.adadInitialized = false;
+        foreach (FieldInfo f in typeof(Soomla.Store.StoreEvents).GetFields()) f.SetValue(null, null);
         Soomla.Store.StoreInventory.Paid = false;
-        sink = (message, stack, type) => log.Add(type == LogType.Error ? "error: " + message : message);
-        Application.logMessageReceived += sink;
         Scenes.Register();
     }
 
     public void Dispose() => Application.logMessageReceived -= sink;
 
+    /// <summary>Starts the game in its main menu, as the start does.</summary>
+    protected static void StartGame()
+    {
+        Player.LoadScene("MainMenu");
+        Player.Frame();
+    }
+
     protected static GameObject Find(string name) => GameObject.Find(name) ?? throw new Exception("no active " + name);
     protected static void Tap(string name) => Player.Tap(Find(name));
+    protected static string TextOf(string name) => Find(name).GetComponent<Text>().text;
+    protected static string Scene => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
     protected static void Draw(float x1, float y1, float x2, float y2)
     {
         Player.Press(new Vector3(x1, y1));
