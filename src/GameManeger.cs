@@ -375,12 +375,14 @@ public class GameManeger : MonoBehaviour
     }
 
     /// <summary>
-    /// Pause only opens the panel. It does not change timeScale and does not check SoundOn.
+    /// Pause opens the panel and stops time until a way out of the panel sets timeScale back to 1.
+    /// It does not check SoundOn.
     /// </summary>
     public void Pause()
     {
         SoundManeger.instanse.click.Play();
         pausePanel.SetActive(true);
+        Time.timeScale = 0;
     }
 
 

@@ -41,6 +41,7 @@ public class Move : MonoBehaviour
 			{
 				SoundManeger.instanse.click.Play();
 			}
+			StartCoroutine(falsTotalDrag());
 		}
 		mouseRelease=false;
 		ConnectPointsWithCubeMesh.isDraging = true;
