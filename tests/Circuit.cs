@@ -2,18 +2,28 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 
-/// <summary>Small level scenes built on the start's level frame, and the parts the checkers look for.</summary>
+/// <summary>Small level scenes built on the start's level frame, and the parts the checkers look for.
+/// Parts are laid out in world units; each returns its script, its points are Empety points.</summary>
 public abstract class Circuit : World
 {
-    /// <summary>Plays from the main menu into the level menu, then into a level scene built by build.</summary>
+    /// <summary>Plays from the main menu into the level menu, then into a level scene built by build
+    /// on the start's level frame, with the power source's "faz" at (-6, 1) and "nol" at (-6, -1).</summary>
     protected static void OpenLevel(string name, Action build)
     {
-        Player.AddScene(name, () => { Scenes.LevelFrame(); build(); });
+        Player.AddScene(name, () => { Scenes.LevelFrame(); Scenes.Power(-6, 0); build(); });
         StartGame();
         Tap("Play");
         Player.Wait(2);
         Player.LoadScene(name);
         Player.Frame();
+    }
+
+    /// <summary>Plays the level: Play, then waits for the checker's verdict.</summary>
+    protected static bool Won(float seconds = 30)
+    {
+        Tap("Play");
+        for (int i = 0; i < seconds / Player.FrameTime && !AllGamePanelsManager.instans.passPanel.activeSelf && !AllGamePanelsManager.instans.failPanel.activeSelf; i++) Player.Frame();
+        return AllGamePanelsManager.instans.passPanel.activeSelf && !AllGamePanelsManager.instans.failPanel.activeSelf;
     }
 
     /// <summary>Draws a wire with the selected tool through the given points.</summary>
@@ -24,35 +34,223 @@ public abstract class Circuit : World
         Player.Release();
     }
 
-    /// <summary>A wire a part holds: an Empety with Sims that cannot be cut, and one trigger collider
-    /// from (x1, y1) to (x2, y2) around the part's origin.</summary>
-    protected static GameObject FixedWire(string name, Transform parent, Transform part, float x1, float y1, float x2, float y2)
+    /// <summary>A wire object as a drawn one is made: an Empety with Sims and a trigger collider
+    /// tagged "col" along each leg of the path (world units).</summary>
+    protected static GameObject Link(Transform parent, params float[] xy)
     {
-        GameObject wire = Scenes.Make(name, parent, 0, 0, "empety");
-        wire.transform.position = part.position;
+        GameObject wire = Scenes.Make("Link", parent ?? GameObject.Find("Holder").transform, 0, 0, "empety");
+        wire.transform.position = Vector3.zero;
         wire.AddComponent<Empety>();
-        wire.AddComponent<Sims>().canDestroy = false;
-        GameObject segment = Scenes.Make("Collider", wire.transform, (x1 + x2) / 2, (y1 + y2) / 2, "col");
-        BoxCollider2D box = segment.AddComponent<BoxCollider2D>();
-        box.isTrigger = true;
-        box.size = new Vector2(Math.Max(Math.Abs(x2 - x1), 0.2f), Math.Max(Math.Abs(y2 - y1), 0.2f));
+        wire.AddComponent<Sims>();
+        for (int i = 2; i < xy.Length; i += 2)
+        {
+            float dx = xy[i] - xy[i - 2], dy = xy[i + 1] - xy[i - 1];
+            GameObject segment = Scenes.Make("Collider", wire.transform, 0, 0, "col");
+            segment.transform.position = new Vector3((xy[i] + xy[i - 2]) / 2, (xy[i + 1] + xy[i - 1]) / 2);
+            segment.transform.rotation = Quaternion.Euler(0, 0, (float)(Math.Atan2(dy, dx) * 180 / Math.PI));
+            BoxCollider2D box = segment.AddComponent<BoxCollider2D>();
+            box.isTrigger = true;
+            box.size = new Vector2((float)Math.Sqrt(dx * dx + dy * dy), 0.2f);
+        }
         return wire;
     }
 
-    /// <summary>A switch: points A (-1, 0) and B (1, 0) bridged by its wire while it is on.</summary>
+    static GameObject Fixed(GameObject wire, bool active = true)
+    {
+        wire.GetComponent<Sims>().canDestroy = false;
+        wire.SetActive(active);
+        return wire;
+    }
+
+    static Image Key(GameObject part, string tag, string sprite = "on") => Scenes.Image("Key", part.transform, 0, 1.1f, 0.6f, 0.4f, sprite, tag);
+
+    static GameObject Point(GameObject part, float x, float y)
+    {
+        Empety p = Scenes.Point("P", part.transform, 0, 0);
+        p.transform.position = new Vector3(x, y);
+        return p.gameObject;
+    }
+
+    /// <summary>A switch at (x, y): points at (x - 1, y) and (x + 1, y), bridged by its wire while on.
+    /// Movable switches sit under a Move part, as the checkers that pair switches expect.</summary>
     protected static Switch1 Switch(float x, float y, bool movable = true, string tag = "Klid1")
     {
         GameObject part = movable ? Scenes.Part("Switch", x, y) : Scenes.Make("Switch", GameObject.Find("Holder").transform, x, y);
-        Image key = Scenes.Image("Key", part.transform, 0, 0.6f, 0.6f, 0.4f, "switchOn", tag);
+        Image key = Key(part, tag);
         Switch1 sw = key.gameObject.AddComponent<Switch1>();
         sw.on = key.sprite;
-        sw.off = Scenes.Sprite("switchOff");
-        key.gameObject.AddComponent<Button>().onClick.AddPersistentCall(sw, "click");
-        Scenes.Point("SwitchA", part.transform, -1, 0);
-        Scenes.Point("SwitchB", part.transform, 1, 0);
-        sw.sim = FixedWire("SwitchWire", key.transform, part.transform, -1, 0, 1, 0);
+        sw.off = Scenes.Sprite("off");
+        Point(part, x - 1, y);
+        Point(part, x + 1, y);
+        sw.sim = Fixed(Link(key.transform, x - 1, y, x + 1, y));
         Scenes.Make("Spark", part.transform, 0, -0.6f).AddComponent<Animator>();
         return sw;
+    }
+
+    /// <summary>A two-way switch: common (x - 1, y), on to (x + 1, y + 0.5), off to (x + 1, y - 0.5).</summary>
+    protected static SwitchTabdil TwoWay(float x, float y)
+    {
+        GameObject part = Scenes.Part("TwoWay", x, y);
+        Image key = Key(part, "KlidTabdil");
+        SwitchTabdil sw = key.gameObject.AddComponent<SwitchTabdil>();
+        sw.on = key.sprite;
+        sw.off = Scenes.Sprite("off");
+        Point(part, x - 1, y);
+        Point(part, x + 1, y + 0.5f);
+        Point(part, x + 1, y - 0.5f);
+        sw.sim1 = Fixed(Link(key.transform, x - 1, y, x + 1, y + 0.5f));
+        sw.sim2 = Fixed(Link(key.transform, x - 1, y, x + 1, y - 0.5f), false);
+        return sw;
+    }
+
+    /// <summary>A cross switch: (x - 1, y ± 0.5) to (x + 1, y ± 0.5) straight while on, crossed while off.</summary>
+    protected static Salibi Cross(float x, float y)
+    {
+        GameObject part = Scenes.Part("Cross", x, y);
+        Image key = Key(part, "KlidSalibi");
+        Salibi sw = key.gameObject.AddComponent<Salibi>();
+        sw.on = key.sprite;
+        sw.off = Scenes.Sprite("off");
+        foreach (float dx in new[] { -1f, 1f }) foreach (float dy in new[] { 0.5f, -0.5f }) Point(part, x + dx, y + dy);
+        sw.sim1 = Fixed(Link(key.transform, x - 1, y + 0.5f, x + 1, y + 0.5f));
+        sw.sim2 = Fixed(Link(key.transform, x - 1, y - 0.5f, x + 1, y - 0.5f));
+        sw.sim3 = Fixed(Link(key.transform, x - 1, y + 0.5f, x + 1, y - 0.5f), false);
+        sw.sim4 = Fixed(Link(key.transform, x - 1, y - 0.5f, x + 1, y + 0.5f), false);
+        return sw;
+    }
+
+    /// <summary>A lamp with its points at (x, y + 1) and (x, y - 1).</summary>
+    protected static LampScript Lamp(float x, float y) => Scenes.Lamp(x, y);
+
+    /// <summary>A fluorescent tube: points 1..4 at (x - 1, y + 0.5), (x - 1, y + 1.5), (x - 1, y - 0.5), (x - 1, y - 1.5).</summary>
+    protected static LampMahtabi Tube(float x, float y)
+    {
+        GameObject part = Scenes.Part("Tube", x, y, "Mahtabi");
+        LampMahtabi tube = Scenes.Image("TubeLight", part.transform, 0, 0, 0.6f, 3, "tubeOff").gameObject.AddComponent<LampMahtabi>();
+        tube.on1 = Scenes.Sprite("tubeOn1");
+        tube.on2 = Scenes.Sprite("tubeOn2");
+        tube.off = tube.GetComponent<Image>().sprite;
+        tube.point1 = Point(part, x - 1, y + 0.5f);
+        tube.point2 = Point(part, x - 1, y + 1.5f);
+        tube.point3 = Point(part, x - 1, y - 0.5f);
+        tube.point4 = Point(part, x - 1, y - 1.5f);
+        return tube;
+    }
+
+    /// <summary>A ballast from (x - 1, y) to (x + 1, y).</summary>
+    protected static MeghPallast Ballast(float x, float y)
+    {
+        GameObject part = Scenes.Part("Ballast", x, y, "MeghBa");
+        MeghPallast ballast = part.AddComponent<MeghPallast>();
+        ballast.p1 = Point(part, x - 1, y);
+        ballast.p2 = Point(part, x + 1, y);
+        return ballast;
+    }
+
+    /// <summary>A starter: "start" at (x, y + 0.5), "start1" at (x, y - 0.5).</summary>
+    protected static GameObject Starter(float x, float y)
+    {
+        GameObject part = Scenes.Part("Starter", x, y, "StartMah");
+        foreach (string tag in new[] { "start", "start1" })
+        {
+            GameObject point = Point(part, x, tag == "start" ? y + 0.5f : y - 0.5f);
+            point.tag = tag;
+            point.GetComponent<Empety>().isSource = true;
+        }
+        return part;
+    }
+
+    /// <summary>An electronic ballast: mains at (x - 1, y ± 0.5); p3..p6 at (x + 1, y + 1.5 .. y - 1.5).</summary>
+    protected static ElectPallast Electronic(float x, float y)
+    {
+        GameObject part = Scenes.Part("Electronic", x, y, "ElectBa");
+        ElectPallast ballast = part.AddComponent<ElectPallast>();
+        ballast.p1 = Point(part, x - 1, y + 0.5f);
+        ballast.p2 = Point(part, x - 1, y - 0.5f);
+        ballast.p3 = Point(part, x + 1, y + 1.5f);
+        ballast.p4 = Point(part, x + 1, y + 0.5f);
+        ballast.p5 = Point(part, x + 1, y - 0.5f);
+        ballast.p6 = Point(part, x + 1, y - 1.5f);
+        return ballast;
+    }
+
+    /// <summary>The intercom's power unit: mains at (x - 1, y ± 1), "+" at (x + 1, y + 1), "-" at (x + 1, y - 1).</summary>
+    protected static IphonePower PowerUnit(float x, float y)
+    {
+        GameObject part = Scenes.Part("PowerUnit", x, y);
+        IphonePower unit = Scenes.Image("Unit", part.transform, 0, 0, 1, 1, "unitOff").gameObject.AddComponent<IphonePower>();
+        unit.off = unit.GetComponent<Image>().sprite;
+        unit.on = Scenes.Sprite("unitOn");
+        unit.Point1 = Point(part, x - 1, y + 1);
+        unit.Point2 = Point(part, x - 1, y - 1);
+        unit.pointF = Point(part, x + 1, y + 1);
+        unit.pointN = Point(part, x + 1, y - 1);
+        return unit;
+    }
+
+    /// <summary>The door panel: power at (x - 1, y ± 1), A, B, C at (x + 1, y + 1.5 .. y - 0.5); its
+    /// button bridges D at (x + 1, y - 1.5) to (x + 1, y - 2.5).</summary>
+    protected static Panel DoorPanel(float x, float y)
+    {
+        GameObject part = Scenes.Part("DoorPanel", x, y, "IphonePanel");
+        Panel panel = Scenes.Image("Screen", part.transform, 0, 0, 1, 1, "panelOff").gameObject.AddComponent<Panel>();
+        panel.off = panel.GetComponent<Image>().sprite;
+        panel.on = Scenes.Sprite("panelOn");
+        panel.pman = Point(part, x - 1, y + 1);
+        panel.pmos = Point(part, x - 1, y - 1);
+        panel.pa = Point(part, x + 1, y + 1.5f);
+        panel.pb = Point(part, x + 1, y + 0.5f);
+        panel.pc = Point(part, x + 1, y - 0.5f);
+        panel.pd = Point(part, x + 1, y - 1.5f);
+        Point(part, x + 1, y - 2.5f);
+        PanelButton button = Key(part, null, "buttonOff").gameObject.AddComponent<PanelButton>();
+        button.DokmeOffP = button.GetComponent<Image>().sprite;
+        button.DokmeOnP = Scenes.Sprite("buttonOn");
+        button.simP = Fixed(Link(button.transform, x + 1, y - 1.5f, x + 1, y - 2.5f), false);
+        return panel;
+    }
+
+    /// <summary>The handset: A, B, C at (x - 1, y + 1.5 .. y - 0.5), D at (x - 1, y - 2.5), polarity at
+    /// (x - 1, y - 3.5); its button bridges the polarity on to (x + 1, y - 3.5).</summary>
+    protected static Gooshi Handset(float x, float y)
+    {
+        GameObject part = Scenes.Part("Handset", x, y, "IponeGoo");
+        Gooshi handset = Scenes.Image("Receiver", part.transform, 0, 0, 1, 1, "handsetOff").gameObject.AddComponent<Gooshi>();
+        handset.off = handset.GetComponent<Image>().sprite;
+        handset.on = Scenes.Sprite("handsetOn");
+        handset.pa = Point(part, x - 1, y + 1.5f);
+        handset.pb = Point(part, x - 1, y + 0.5f);
+        handset.pc = Point(part, x - 1, y - 0.5f);
+        handset.pd = Point(part, x - 1, y - 2.5f);
+        handset.pe = Point(part, x - 1, y - 3.5f);
+        handset.pf = handset.pd;
+        GooshiZang ring = Scenes.Image("Ring", part.transform, 0.5f, 0.5f, 0.3f, 0.3f, "ring").gameObject.AddComponent<GooshiZang>();
+        ring.DpichGooshi = handset.pd;
+        ring.pC = handset.pc;
+        ring.pE = handset.pe;
+        PhoneKey key = Scenes.Image("PhoneKey", part.transform, 0.5f, -0.5f, 0.3f, 0.3f, "keyOff").gameObject.AddComponent<PhoneKey>();
+        key.off = key.GetComponent<Image>().sprite;
+        key.on = Scenes.Sprite("keyOn");
+        key.pC = handset.pc;
+        key.pE = handset.pe;
+        PhoneButton button = Key(part, null, "buttonOff").gameObject.AddComponent<PhoneButton>();
+        button.DokmeOff = button.GetComponent<Image>().sprite;
+        button.DokmeOn = Scenes.Sprite("buttonOn");
+        Point(part, x + 1, y - 3.5f);
+        button.sim = Fixed(Link(button.transform, x - 1, y - 3.5f, x + 1, y - 3.5f), false);
+        return handset;
+    }
+
+    /// <summary>The door lock: points at (x, y + 1) and (x, y - 1).</summary>
+    protected static Ghofl DoorLock(float x, float y)
+    {
+        GameObject part = Scenes.Part("DoorLock", x, y, "IphoneDar");
+        Ghofl lockPart = Scenes.Image("Bolt", part.transform, 0.5f, 0, 0.5f, 0.5f, "lockOff").gameObject.AddComponent<Ghofl>();
+        lockPart.off = lockPart.GetComponent<Image>().sprite;
+        lockPart.on = Scenes.Sprite("lockOn");
+        lockPart.p1 = Point(part, x, y + 1);
+        lockPart.p2 = Point(part, x, y - 1);
+        return lockPart;
     }
 
     protected static GameObject Child(GameObject root, string name) => Array.Find(root.GetComponentsInChildren<Transform>(true), t => t.name == name)?.gameObject;

@@ -140,7 +140,6 @@ public class LevelTests : Circuit
         Switch1 sw = null, fuse = null;
         OpenLevel("3", () =>
         {
-            Scenes.Power(-6, 0);
             sw = Switch(0, 3);
             fuse = Switch(0, -3, false, "Fiuz");
             foreach (Empety p in fuse.transform.parent.GetComponentsInChildren<Empety>()) if (p.GetComponent<Sims>() == null) { p.isFiuz = true; p.Fiuz = fuse.gameObject; }
@@ -164,7 +163,7 @@ public class LevelTests : Circuit
         Player.Wait(0.5f);
         Assert.True(wire);
         Assert.False(fuse.klidOnOrOff);
-        Assert.Equal("switchOff", fuse.GetComponent<Image>().sprite.name);
+        Assert.Equal("off", fuse.GetComponent<Image>().sprite.name);
     }
 
     [Fact]
