@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
+using Xunit;
 
 /// <summary>Small level scenes built on the start's level frame, and the parts the checkers look for.
 /// Parts are laid out in world units; each returns its script, its points are Empety points.</summary>
@@ -18,12 +19,43 @@ public abstract class Circuit : World
         Player.Frame();
     }
 
-    /// <summary>Plays the level: Play, then waits for the checker's verdict.</summary>
-    protected static bool Won(float seconds = 30)
+    /// <summary>Builds a level with its checker, plays it and tells whether it was won; a win opens
+    /// the pass panel and unlocks the next level, a loss opens the fail panel.</summary>
+    protected static bool Won<T>(string level, Action build) where T : MonoBehaviour
     {
+        PlayerPrefs.DeleteAll();
+        OpenLevel(level, () => { build(); Scenes.Make("Level", null, 0, 0).AddComponent<T>(); });
         Tap("Play");
-        for (int i = 0; i < seconds / Player.FrameTime && !AllGamePanelsManager.instans.passPanel.activeSelf && !AllGamePanelsManager.instans.failPanel.activeSelf; i++) Player.Frame();
-        return AllGamePanelsManager.instans.passPanel.activeSelf && !AllGamePanelsManager.instans.failPanel.activeSelf;
+        AllGamePanelsManager panels = AllGamePanelsManager.instans;
+        for (int i = 0; i < 2500 && !panels.passPanel.activeSelf && !panels.failPanel.activeSelf; i++) Player.Frame();
+        Assert.True(panels.passPanel.activeSelf != panels.failPanel.activeSelf);
+        Assert.Equal(panels.passPanel.activeSelf ? 1 : 0, PlayerPrefs.GetInt((int.Parse(level) + 1).ToString()));
+        return panels.passPanel.activeSelf;
+    }
+
+    /// <summary>Wires between successive pairs of x on the row at height y.</summary>
+    protected static void Row(float y, params float[] xs)
+    {
+        for (int i = 0; i + 1 < xs.Length; i += 2) Link(null, xs[i], y, xs[i + 1], y);
+    }
+
+    /// <summary>A wire from "faz", round the left edge, along the row at height y to the point at x.</summary>
+    protected static void Feed(float y, float x) => Link(null, -6, 1, -7, 1, -7, y, x, y);
+
+    /// <summary>A wire from "nol", round the left edge, along the row at height y to the point at x.</summary>
+    protected static void NolFeed(float y, float x) => Link(null, -6, -1, -7.5f, -1, -7.5f, y, x, y);
+
+    /// <summary>A wire from "nol", along the bottom edge and up beside x, to the point at (x, y).</summary>
+    protected static void Ground(float x, float y) => Link(null, -6, -1, -6, -4.5f, x + 0.8f, -4.5f, x + 0.8f, y, x, y);
+
+    /// <summary>Lamps in parallel with their tops on the row at height y: tops and bottoms joined,
+    /// the last bottom grounded. The first top is left for the caller to feed.</summary>
+    protected static LampScript[] Lamps(float y, params float[] xs)
+    {
+        var lamps = Array.ConvertAll(xs, x => Lamp(x, y - 1));
+        for (int i = 1; i < xs.Length; i++) { Row(y, xs[i - 1], xs[i]); Row(y - 2, xs[i - 1], xs[i]); }
+        Ground(xs[^1], y - 2);
+        return lamps;
     }
 
     /// <summary>Draws a wire with the selected tool through the given points.</summary>
@@ -87,19 +119,21 @@ public abstract class Circuit : World
         return sw;
     }
 
-    /// <summary>A two-way switch: common (x - 1, y), on to (x + 1, y + 0.5), off to (x + 1, y - 0.5).</summary>
-    protected static SwitchTabdil TwoWay(float x, float y)
+    /// <summary>A two-way switch: common (x - 1, y), on to (x + 1, y + 0.5), off to (x + 1, y - 0.5);
+    /// mirrored, common on the right and the outputs on the left.</summary>
+    protected static SwitchTabdil TwoWay(float x, float y, bool mirrored = false)
     {
+        float d = mirrored ? -1 : 1;
         GameObject part = Scenes.Part("TwoWay", x, y);
         Image key = Key(part, "KlidTabdil");
         SwitchTabdil sw = key.gameObject.AddComponent<SwitchTabdil>();
         sw.on = key.sprite;
         sw.off = Scenes.Sprite("off");
-        Point(part, x - 1, y);
-        Point(part, x + 1, y + 0.5f);
-        Point(part, x + 1, y - 0.5f);
-        sw.sim1 = Fixed(Link(key.transform, x - 1, y, x + 1, y + 0.5f));
-        sw.sim2 = Fixed(Link(key.transform, x - 1, y, x + 1, y - 0.5f), false);
+        Point(part, x - d, y);
+        Point(part, x + d, y + 0.5f);
+        Point(part, x + d, y - 0.5f);
+        sw.sim1 = Fixed(Link(key.transform, x - d, y, x + d, y + 0.5f));
+        sw.sim2 = Fixed(Link(key.transform, x - d, y, x + d, y - 0.5f), false);
         return sw;
     }
 
@@ -147,13 +181,13 @@ public abstract class Circuit : World
         return ballast;
     }
 
-    /// <summary>A starter: "start" at (x, y + 0.5), "start1" at (x, y - 0.5).</summary>
-    protected static GameObject Starter(float x, float y)
+    /// <summary>A starter: "start" at (x, yStart), "start1" at (x, yStart1).</summary>
+    protected static GameObject Starter(float x, float yStart, float yStart1)
     {
-        GameObject part = Scenes.Part("Starter", x, y, "StartMah");
+        GameObject part = Scenes.Part("Starter", x, (yStart + yStart1) / 2, "StartMah");
         foreach (string tag in new[] { "start", "start1" })
         {
-            GameObject point = Point(part, x, tag == "start" ? y + 0.5f : y - 0.5f);
+            GameObject point = Point(part, x, tag == "start" ? yStart : yStart1);
             point.tag = tag;
             point.GetComponent<Empety>().isSource = true;
         }

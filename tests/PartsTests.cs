@@ -180,7 +180,7 @@ public class PartsTests : Circuit
         {
             tube = Tube(3, 0);
             Ballast(-2, 2.5f);
-            Starter(-1, -3);
+            Starter(-1, -2.5f, -3.5f);
             nol = Link(null, -6, -1, -5, -1, -5, 0.5f, 2, 0.5f);
             Link(null, -6, 1, -6, 2.5f, -3, 2.5f);
             Link(null, -1, 2.5f, 1, 2.5f, 1, -0.5f, 2, -0.5f);

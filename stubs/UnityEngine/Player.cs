@@ -49,8 +49,13 @@ namespace UnityEngine
             Input.mouseDown = false; Input.keysDown.Clear(); Input.mousePosition = Vector3.zero;
         }
 
-        /// <summary>Registers a scene builder; the order of registration is the build order.</summary>
-        public static void AddScene(string name, Action build) => scenes.Add((name, build));
+        /// <summary>Registers a scene builder, or replaces the one of that name; the order of
+        /// registration is the build order.</summary>
+        public static void AddScene(string name, Action build)
+        {
+            int index = SceneIndex(name);
+            if (index < 0) scenes.Add((name, build)); else scenes[index] = (name, build);
+        }
         internal static int SceneIndex(string name) => scenes.FindIndex(s => s.name == name);
         internal static string SceneName(int index) => scenes[index].name;
 
