@@ -36,14 +36,13 @@ public class Level26 : MonoBehaviour
             bool r = this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
             klidSalibis[0].GetComponentInChildren<Salibi>().click();
             yield return new WaitForSeconds(1.5f);
-            // Each test assigns the result instead of ANDing it, so only the last click decides
-            // the outcome.
-            this.codition = r != this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
+            // Each test is combined with the result so far, so every click must toggle the lamp.
+            this.codition = this.codition && r != this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
 
             r = this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
             klidSalibis[0].GetComponentInChildren<Salibi>().click();
             yield return new WaitForSeconds(1.5f);
-            this.codition = r != this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
+            this.codition = this.codition && r != this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
 
             yield return new WaitForSeconds(1);
         }

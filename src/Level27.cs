@@ -33,29 +33,28 @@ public class Level27 : MonoBehaviour
             bool r = this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
             klidSalibis[0].GetComponentInChildren<Salibi>().click();
             yield return new WaitForSeconds(1.5f);
-            // The result is assigned, not ANDed, so the outcome rests only on the final KlidTabdil
-            // click. A failure at an earlier step is overwritten.
-            this.codition = r != this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
+            // Each test is combined with the result so far, so a failure at any step loses.
+            this.codition = this.codition && r != this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
 
             r = this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
             klidSalibis[0].GetComponentInChildren<Salibi>().click();
             yield return new WaitForSeconds(1.5f);
-            this.codition = r != this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
+            this.codition = this.codition && r != this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
 
             r = this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
             klidTabdils[0].GetComponentInChildren<SwitchTabdil>().click();
             yield return new WaitForSeconds(1.5f);
-            this.codition = r != this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
+            this.codition = this.codition && r != this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
 
             r = this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
             klidTabdils[1].GetComponentInChildren<SwitchTabdil>().click();
             yield return new WaitForSeconds(1.5f);
-            this.codition = r != this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
+            this.codition = this.codition && r != this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
 
             r = this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
             klidTabdils[0].GetComponentInChildren<SwitchTabdil>().click();
             yield return new WaitForSeconds(1.5f);
-            this.codition = r != this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
+            this.codition = this.codition && r != this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
 
             yield return new WaitForSeconds(1);
         }

@@ -32,39 +32,38 @@ public class Level28 : MonoBehaviour
             bool r = this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
             klidSalibis[0].GetComponentInChildren<Salibi>().click();
             yield return new WaitForSeconds(1.5f);
-            // Each step replaces the result, so only the last click of the second KlidSalibi
-            // switch decides the outcome.
-            this.codition = r != this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
+            // Each step is combined with the result so far, so every click must toggle the lamp.
+            this.codition = this.codition && r != this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
 
             r = this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
             klidSalibis[0].GetComponentInChildren<Salibi>().click();
             yield return new WaitForSeconds(1.5f);
-            this.codition = r != this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
+            this.codition = this.codition && r != this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
 
             r = this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
             klidTabdils[0].GetComponentInChildren<SwitchTabdil>().click();
             yield return new WaitForSeconds(1.5f);
-            this.codition = r != this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
+            this.codition = this.codition && r != this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
 
             r = this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
             klidTabdils[1].GetComponentInChildren<SwitchTabdil>().click();
             yield return new WaitForSeconds(1.5f);
-            this.codition = r != this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
+            this.codition = this.codition && r != this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
 
             r = this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
             klidTabdils[0].GetComponentInChildren<SwitchTabdil>().click();
             yield return new WaitForSeconds(1.5f);
-            this.codition = r != this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
+            this.codition = this.codition && r != this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
 
             r = this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
             klidSalibis[1].GetComponentInChildren<Salibi>().click();
             yield return new WaitForSeconds(1.5f);
-            this.codition = r != this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
+            this.codition = this.codition && r != this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
 
             r = this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
             klidSalibis[1].GetComponentInChildren<Salibi>().click();
             yield return new WaitForSeconds(1.5f);
-            this.codition = r != this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
+            this.codition = this.codition && r != this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
 
             yield return new WaitForSeconds(1);
         }

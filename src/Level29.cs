@@ -56,47 +56,46 @@ public class Level29 : MonoBehaviour
             klidSalibis[0].GetComponentInChildren<Salibi>().click();
             yield return new WaitForSeconds(1.5f);
             // Each click of a KlidSalibi or KlidTabdil switch must flip both lamps together.
-            this.codition = r1 != this.Lamps[0].GetComponentInChildren<LampScript>().lampOn && r2 != this.Lamps[1].GetComponentInChildren<LampScript>().lampOn;
+            this.codition = this.codition && r1 != this.Lamps[0].GetComponentInChildren<LampScript>().lampOn && r2 != this.Lamps[1].GetComponentInChildren<LampScript>().lampOn;
 
             r1 = this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
             r2 = this.Lamps[1].GetComponentInChildren<LampScript>().lampOn;
             klidSalibis[0].GetComponentInChildren<Salibi>().click();
             yield return new WaitForSeconds(1.5f);
-            this.codition = r1 != this.Lamps[0].GetComponentInChildren<LampScript>().lampOn && r2 != this.Lamps[1].GetComponentInChildren<LampScript>().lampOn;
+            this.codition = this.codition && r1 != this.Lamps[0].GetComponentInChildren<LampScript>().lampOn && r2 != this.Lamps[1].GetComponentInChildren<LampScript>().lampOn;
 
             r1 = this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
             r2 = this.Lamps[1].GetComponentInChildren<LampScript>().lampOn;
             klidTabdils[0].GetComponentInChildren<SwitchTabdil>().click();
             yield return new WaitForSeconds(1.5f);
-            this.codition = r1 != this.Lamps[0].GetComponentInChildren<LampScript>().lampOn && r2 != this.Lamps[1].GetComponentInChildren<LampScript>().lampOn;
+            this.codition = this.codition && r1 != this.Lamps[0].GetComponentInChildren<LampScript>().lampOn && r2 != this.Lamps[1].GetComponentInChildren<LampScript>().lampOn;
 
             r1 = this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
             r2 = this.Lamps[1].GetComponentInChildren<LampScript>().lampOn;
             klidTabdils[1].GetComponentInChildren<SwitchTabdil>().click();
             yield return new WaitForSeconds(1.5f);
-            this.codition = r1 != this.Lamps[0].GetComponentInChildren<LampScript>().lampOn && r2 != this.Lamps[1].GetComponentInChildren<LampScript>().lampOn;
+            this.codition = this.codition && r1 != this.Lamps[0].GetComponentInChildren<LampScript>().lampOn && r2 != this.Lamps[1].GetComponentInChildren<LampScript>().lampOn;
 
             r1 = this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
             r2 = this.Lamps[1].GetComponentInChildren<LampScript>().lampOn;
             klidTabdils[0].GetComponentInChildren<SwitchTabdil>().click();
             yield return new WaitForSeconds(1.5f);
-            this.codition = r1 != this.Lamps[0].GetComponentInChildren<LampScript>().lampOn && r2 != this.Lamps[1].GetComponentInChildren<LampScript>().lampOn;
+            this.codition = this.codition && r1 != this.Lamps[0].GetComponentInChildren<LampScript>().lampOn && r2 != this.Lamps[1].GetComponentInChildren<LampScript>().lampOn;
 
             r1 = this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
             r2 = this.Lamps[1].GetComponentInChildren<LampScript>().lampOn;
             this.klids[0].GetComponentInChildren<Switch1>().click();
             yield return new WaitForSeconds(1.5f);
-            // Each Klid1 click must change exactly one lamp. Because the result is assigned rather
-            // than ANDed, only this last pair of tests decides the outcome.
-            this.codition = r1 == this.Lamps[0].GetComponentInChildren<LampScript>().lampOn && r2 != this.Lamps[1].GetComponentInChildren<LampScript>().lampOn
-                || r1 != this.Lamps[0].GetComponentInChildren<LampScript>().lampOn && r2 == this.Lamps[1].GetComponentInChildren<LampScript>().lampOn;
+            // Each Klid1 click must change exactly one lamp.
+            this.codition = this.codition && (r1 == this.Lamps[0].GetComponentInChildren<LampScript>().lampOn && r2 != this.Lamps[1].GetComponentInChildren<LampScript>().lampOn
+                || r1 != this.Lamps[0].GetComponentInChildren<LampScript>().lampOn && r2 == this.Lamps[1].GetComponentInChildren<LampScript>().lampOn);
 
             r1 = this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
             r2 = this.Lamps[1].GetComponentInChildren<LampScript>().lampOn;
             this.klids[0].GetComponentInChildren<Switch1>().click();
             yield return new WaitForSeconds(1.5f);
-            this.codition = r1 == this.Lamps[0].GetComponentInChildren<LampScript>().lampOn && r2 != this.Lamps[1].GetComponentInChildren<LampScript>().lampOn
-                || r1 != this.Lamps[0].GetComponentInChildren<LampScript>().lampOn && r2 == this.Lamps[1].GetComponentInChildren<LampScript>().lampOn;
+            this.codition = this.codition && (r1 == this.Lamps[0].GetComponentInChildren<LampScript>().lampOn && r2 != this.Lamps[1].GetComponentInChildren<LampScript>().lampOn
+                || r1 != this.Lamps[0].GetComponentInChildren<LampScript>().lampOn && r2 == this.Lamps[1].GetComponentInChildren<LampScript>().lampOn);
 
             yield return new WaitForSeconds(1);
         }
