@@ -287,5 +287,66 @@ public abstract class Circuit : World
         return lockPart;
     }
 
+    /// <summary>A staircase pair on the row at height y: a two-way switch at x and a mirrored one at
+    /// x + 3, joined by their outputs; "faz" goes in at (x - 1, y) and comes out at (x + 4, y).</summary>
+    protected static void Stairs(float y, float x)
+    {
+        TwoWay(x, y);
+        TwoWay(x + 3, y, true);
+        Row(y + 0.5f, x + 1, x + 2);
+        Row(y - 0.5f, x + 1, x + 2);
+    }
+
+    /// <summary>A tube at (tx, y0) lit through a ballast at (bx, y0 - 0.5) and a starter at sx: "nol"
+    /// on the row y0 + 0.5, the starter's tags on the rows y0 ± 1.5; feed brings "faz" to the ballast.</summary>
+    protected static LampMahtabi MagneticTube(float y0, float bx = -3, float sx = 0, float tx = 3, bool feed = true)
+    {
+        LampMahtabi tube = Tube(tx, y0);
+        Ballast(bx, y0 - 0.5f);
+        Starter(sx, y0 + 1.5f, y0 - 1.5f);
+        if (feed) Feed(y0 - 0.5f, bx - 1);
+        NolFeed(y0 + 0.5f, tx - 1);
+        Row(y0 - 0.5f, bx + 1, tx - 1);
+        Row(y0 + 1.5f, sx, tx - 1);
+        Row(y0 - 1.5f, sx, tx - 1);
+        return tube;
+    }
+
+    /// <summary>An electronic ballast at (ex, ey) wired to a tube at (tx, ey); its mains are left to the caller.</summary>
+    protected static void ElectronicTube(float ex, float ey, float tx)
+    {
+        Electronic(ex, ey);
+        Tube(tx, ey);
+        foreach (float dy in new[] { 1.5f, 0.5f, -0.5f, -1.5f }) Row(ey + dy, ex + 1, tx - 1);
+    }
+
+    /// <summary>The intercom: power unit at (-4, 0) on the mains, door panel at (0, 0), handset at
+    /// (4, 0) and door lock at (7, -2.5). Without polarity the handset gets no "-"; switched, the
+    /// mains reach the power unit through a switch at (-5, 3) that also lights a lamp. Returns the
+    /// wire that brings "faz" to the power unit.</summary>
+    protected static GameObject Intercom(bool polarity = true, bool switched = false)
+    {
+        PowerUnit(-4, 0);
+        DoorPanel(0, 0);
+        Handset(4, 0);
+        DoorLock(7, -2.5f);
+        GameObject mains = switched ? Link(null, -4, 3, -4, 2, -5, 2, -5, 1) : Link(null, -6, 1, -5, 1);
+        if (switched)
+        {
+            Switch(-5, 3);
+            Link(null, -6, 1, -6, 3);
+            Link(null, -4, 3, 5.5f, 3);
+            Lamps(3, 5.5f);
+        }
+        Link(null, -6, -1, -5, -1);
+        Link(null, -3, 1, -1, 1);
+        Link(null, -3, -1, -1, -1);
+        foreach (float y in new[] { 1.5f, 0.5f, -0.5f, -2.5f }) Link(null, 1, y, 3, y);
+        if (polarity) Link(null, -3, -1, -3, -3.5f, 3, -3.5f);
+        Link(null, 5, -3.5f, 7, -3.5f);
+        Link(null, -3, 1, -3, 4, 8, 4, 8, -1.5f, 7, -1.5f);
+        return mains;
+    }
+
     protected static GameObject Child(GameObject root, string name) => Array.Find(root.GetComponentsInChildren<Transform>(true), t => t.name == name)?.gameObject;
 }

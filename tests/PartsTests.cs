@@ -233,26 +233,12 @@ public class PartsTests : Circuit
     [Fact]
     public void TheIntercomPowersThePanelHandsetRingAndDoorLockInTurn()
     {
-        IphonePower unit = null;
-        Panel panel = null;
-        Gooshi handset = null;
-        Ghofl doorLock = null;
         GameObject mains = null;
-        OpenLevel("37", () =>
-        {
-            unit = PowerUnit(-4, 0);
-            panel = DoorPanel(0, 0);
-            handset = Handset(4, 0);
-            doorLock = DoorLock(7, -2.5f);
-            mains = Link(null, -6, 1, -5, 1);
-            Link(null, -6, -1, -5, -1);
-            Link(null, -3, 1, -1, 1);
-            Link(null, -3, -1, -1, -1);
-            foreach (float y in new[] { 1.5f, 0.5f, -0.5f, -2.5f }) Link(null, 1, y, 3, y);
-            Link(null, -3, -1, -3, -3.5f, 3, -3.5f);
-            Link(null, 5, -3.5f, 7, -3.5f);
-            Link(null, -3, 1, -3, 4, 8, 4, 8, -1.5f, 7, -1.5f);
-        });
+        OpenLevel("37", () => mains = Intercom());
+        IphonePower unit = Object.FindObjectsOfType<IphonePower>()[0];
+        Panel panel = Object.FindObjectsOfType<Panel>()[0];
+        Gooshi handset = Object.FindObjectsOfType<Gooshi>()[0];
+        Ghofl doorLock = Object.FindObjectsOfType<Ghofl>()[0];
         GooshiZang ring = handset.transform.parent.GetComponentInChildren<GooshiZang>();
         Player.Wait(0.2f);
         Assert.Equal(("+", "-"), (unit.pointF.tag, unit.pointN.tag));
