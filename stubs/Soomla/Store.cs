@@ -22,16 +22,14 @@ namespace Soomla.Store
 
     public class MarketItem
     {
-        public enum Consumable { NONCONSUMABLE, CONSUMABLE, SUBSCRIPTION }
-        public readonly string ProductId;
-        public MarketItem(string productId, Consumable consumable, double price) { ProductId = productId; }
+        public enum Consumable { CONSUMABLE = 1 }
+        public MarketItem(string productId, Consumable consumable, double price) { }
     }
 
     public class PurchaseWithMarket
     {
-        public readonly MarketItem MarketItem;
-        public PurchaseWithMarket(MarketItem marketItem) { MarketItem = marketItem; }
-        public PurchaseWithMarket(string productId, double price) : this(new MarketItem(productId, MarketItem.Consumable.NONCONSUMABLE, price)) { }
+        public PurchaseWithMarket(MarketItem marketItem) { }
+        public PurchaseWithMarket(string productId, double price) { }
     }
 
     public class PurchasableVirtualItem

@@ -9,10 +9,10 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-    public enum KeyCode { None, Escape, Space, Return }
-    public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
-    public enum TextureFormat { RGB24 = 3, RGBA32 = 4 }
-    public enum LogType { Error, Assert, Warning, Log, Exception }
+    public enum KeyCode { None, Escape }
+    public enum FontStyle { Normal }
+    public enum TextureFormat { RGB24 = 3 }
+    public enum LogType { Error, Log = 3 }
 
     public static class Time
     {
@@ -58,7 +58,7 @@ namespace UnityEngine
             Vector3 c = transform.position;
             return new Vector3(c.x + (p.x - Screen.width / 2f) / PixelsPerUnit, c.y + (p.y - Screen.height / 2f) / PixelsPerUnit, p.z + c.z);
         }
-        public Vector3 WorldToScreenPoint(Vector3 p)
+        internal Vector3 WorldToScreenPoint(Vector3 p)
         {
             Vector3 c = transform.position;
             return new Vector3((p.x - c.x) * PixelsPerUnit + Screen.width / 2f, (p.y - c.y) * PixelsPerUnit + Screen.height / 2f, p.z - c.z);

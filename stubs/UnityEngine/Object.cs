@@ -256,7 +256,7 @@ namespace UnityEngine
         public Vector3 localScale { get; set; } = Vector3.one;
 
         internal float angle => localAngle + (parentTransform == null ? 0 : parentTransform.angle);
-        public Vector3 lossyScale
+        internal Vector3 lossyScale
         {
             get
             {
@@ -265,12 +265,12 @@ namespace UnityEngine
             }
         }
 
-        public Vector3 TransformPoint(Vector3 local)
+        internal Vector3 TransformPoint(Vector3 local)
         {
             Vector3 s = lossyScale;
             return position + Turn(new Vector3(local.x * s.x, local.y * s.y, local.z * s.z), angle);
         }
-        public Vector3 InverseTransformPoint(Vector3 world)
+        internal Vector3 InverseTransformPoint(Vector3 world)
         {
             Vector3 s = lossyScale, v = Turn(world - position, -angle);
             return new Vector3(s.x == 0 ? 0 : v.x / s.x, s.y == 0 ? 0 : v.y / s.y, s.z == 0 ? 0 : v.z / s.z);

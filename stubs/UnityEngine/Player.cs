@@ -339,7 +339,7 @@ namespace UnityEngine
         }
 
         /// <summary>The topmost object under the world point: UI graphics first, then 2D colliders.</summary>
-        public static GameObject HitTest(Vector3 p)
+        static GameObject HitTest(Vector3 p)
         {
             var live = new List<GameObject>();
             foreach (GameObject go in Scene()) if (go.activeInHierarchy) live.Add(go);
