@@ -164,6 +164,12 @@ public class LevelTests : Circuit
         Assert.True(wire);
         Assert.False(fuse.klidOnOrOff);
         Assert.Equal("off", fuse.GetComponent<Image>().sprite.name);
+
+        fuse.click();
+        Player.Wait(0.3f);
+        Assert.True(fuse.klidOnOrOff);
+        Player.Wait(1);
+        Assert.False(fuse.klidOnOrOff);
     }
 
     [Fact]

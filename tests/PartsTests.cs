@@ -254,11 +254,16 @@ public class PartsTests : Circuit
         Assert.False(SoundManeger.instanse.bolandgoIphone.isPlaying);
         Assert.True(handset.gooshiOn);
 
-        panel.transform.parent.GetComponentInChildren<PanelButton>().ClickP();
+        PanelButton button = panel.transform.parent.GetComponentInChildren<PanelButton>();
+        button.ClickP();
+        Assert.True(button.simP.activeSelf);
         Player.Wait(0.4f);
         Assert.True(ring.zang);
         Assert.True(SoundManeger.instanse.zangIphone.isPlaying);
-        Player.Wait(2.5f);
+        Player.Wait(1);
+        Assert.False(button.simP.activeSelf);
+        Assert.Equal("empety", button.simP.tag);
+        Player.Wait(1.5f);
         Assert.False(ring.zang);
 
         handset.transform.parent.GetComponentInChildren<PhoneButton>().Click();
