@@ -58,14 +58,6 @@ public abstract class Circuit : World
         return lamps;
     }
 
-    /// <summary>Draws a wire with the selected tool through the given points.</summary>
-    protected static void Wire(params float[] xy)
-    {
-        Player.Press(new Vector3(xy[0], xy[1]));
-        for (int i = 2; i < xy.Length; i += 2) Player.MoveTo(new Vector3(xy[i], xy[i + 1]));
-        Player.Release();
-    }
-
     /// <summary>A wire object as a drawn one is made: an Empety with Sims and a trigger collider
     /// tagged "col" along each leg of the path (world units).</summary>
     protected static GameObject Link(Transform parent, params float[] xy)

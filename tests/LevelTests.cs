@@ -180,7 +180,7 @@ public class LevelTests : Circuit
         GameObject lamp = GameObject.FindGameObjectWithTag("Lamp");
         Image bulb = lamp.GetComponentInChildren<LampScript>().GetComponent<Image>();
 
-        Draw(4.2f, 0.2f, 5.2f, 0.2f);
+        Wire(4.2f, 0.2f, 5.2f, 0.2f);
         Assert.Equal(new Vector3(4, 0), lamp.transform.position);
         Assert.Equal(2, Wires.Length);
 
@@ -227,7 +227,7 @@ public class LevelTests : Circuit
         Player.Release();
         Assert.Equal("Holder", lamp.transform.parent.name);
 
-        Draw(7.5f, 1, 3, 1);
+        Wire(7.5f, 1, 3, 1);
         Assert.Single(GameObject.FindGameObjectsWithTag("Lamp"));
 
         float start = entry.panelContent.transform.position.y;

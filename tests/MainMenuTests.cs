@@ -195,7 +195,7 @@ public class MainMenuTests : World
     public void PressingAndMovingOnTheMenuDrawsARedLine()
     {
         StartGame();
-        Draw(2, -2, 5, -3);
+        Wire(2, -2, 5, -3);
 
         LineRenderer line = Find("LineTemplate(Clone)").GetComponent<LineRenderer>();
         Assert.Equal(Color.red, line.startColor);

@@ -175,18 +175,7 @@ public class PartsTests : Circuit
     public void ATubeWithABallastAndStarterLightsAndGoesOffAfterABreak()
     {
         LampMahtabi tube = null;
-        GameObject nol = null;
-        OpenLevel("30", () =>
-        {
-            tube = Tube(3, 0);
-            Ballast(-2, 2.5f);
-            Starter(-1, -2.5f, -3.5f);
-            nol = Link(null, -6, -1, -5, -1, -5, 0.5f, 2, 0.5f);
-            Link(null, -6, 1, -6, 2.5f, -3, 2.5f);
-            Link(null, -1, 2.5f, 1, 2.5f, 1, -0.5f, 2, -0.5f);
-            Link(null, -1, -2.5f, 1.5f, -2.5f, 1.5f, -1.5f, 2, -1.5f);
-            Link(null, -1, -3.5f, 4, -3.5f, 4, 1.5f, 2, 1.5f);
-        });
+        OpenLevel("30", () => tube = MagneticTube(3));
         Player.Wait(0.2f);
         Assert.True(tube.lampOn);
         Assert.Equal("fazPal", tube.point3.tag);
@@ -194,7 +183,7 @@ public class PartsTests : Circuit
         Player.Wait(0.3f);
         Assert.Equal("tubeOn2", Sprite(tube));
 
-        Object.Destroy(nol);
+        GameManeger.turnOnTest = false;
         Player.Wait(0.4f);
         Assert.True(tube.lampOn);
         Player.Wait(0.5f);
@@ -206,20 +195,15 @@ public class PartsTests : Circuit
     [Fact]
     public void ATubeOnAnElectronicBallastLightsOnlyWhileTheBallastIsPowered()
     {
-        LampMahtabi tube = null;
-        ElectPallast ballast = null;
         GameObject faz = null;
         OpenLevel("34", () =>
         {
-            tube = Tube(3, 0);
-            ballast = Electronic(-2, 0);
+            ElectronicTube(-2, 0, 3);
             faz = Link(null, -6, 1, -4, 1, -4, 0.5f, -3, 0.5f);
             Link(null, -6, -1, -4, -1, -4, -0.5f, -3, -0.5f);
-            Link(null, -1, 1.5f, 2, 1.5f);
-            Link(null, -1, 0.5f, 2, 0.5f);
-            Link(null, -1, -0.5f, 2, -0.5f);
-            Link(null, -1, -1.5f, 2, -1.5f);
         });
+        LampMahtabi tube = Object.FindObjectsOfType<LampMahtabi>()[0];
+        ElectPallast ballast = Object.FindObjectsOfType<ElectPallast>()[0];
         Player.Wait(0.5f);
         Assert.Equal(("start", "nol", "fazPal", "start1"), (ballast.p3.tag, ballast.p4.tag, ballast.p5.tag, ballast.p6.tag));
         Assert.True(tube.lampOn);

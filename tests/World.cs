@@ -52,10 +52,11 @@ public abstract class World : IDisposable
     protected static void Tap(string name) => Player.Tap(Find(name));
     protected static string TextOf(string name) => Find(name).GetComponent<Text>().text;
     protected static string Scene => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
-    protected static void Draw(float x1, float y1, float x2, float y2)
+    /// <summary>Presses at the first point, moves through the others and releases, as a finger would.</summary>
+    protected static void Wire(params float[] xy)
     {
-        Player.Press(new Vector3(x1, y1));
-        Player.MoveTo(new Vector3(x2, y2));
+        Player.Press(new Vector3(xy[0], xy[1]));
+        for (int i = 2; i < xy.Length; i += 2) Player.MoveTo(new Vector3(xy[i], xy[i + 1]));
         Player.Release();
     }
 }
