@@ -113,6 +113,7 @@ public class LevelTests : Circuit
         GameObject tapped = Wires.Single(w => w != wires[1]);
         Player.Tap(tapped.GetComponentsInChildren<BoxCollider2D>()[40].gameObject);
         Assert.False(tapped);
+        Assert.DoesNotContain(log, l => l.StartsWith("error:"));
     }
 
     [Fact]
@@ -125,6 +126,7 @@ public class LevelTests : Circuit
         Assert.True(SoundManeger.instanse.etesaliMusic.isPlaying);
         Player.Wait(0.4f);
         Assert.Empty(Wires);
+        Assert.DoesNotContain(log, l => l.StartsWith("error:"));
 
         PlayerPrefs.SetInt("Vibre", 0);
         log.Clear();
@@ -196,6 +198,7 @@ public class LevelTests : Circuit
         Assert.Equal(1, lamp.transform.position.y, 3);
         Assert.Empty(Wires);
         Assert.Equal(Color.white, bulb.color);
+        Assert.DoesNotContain(log, l => l.StartsWith("error:"));
     }
 
     [Fact]

@@ -117,15 +117,40 @@ namespace UnityEngine
             if (Object.Alive(obj)) doomed.Add(obj);
         }
 
+        /// <summary>Carries out the frame's destroys; an exit handler may destroy more, which go too.</summary>
         static void Flush()
         {
-            foreach (Object o in doomed.ToArray())
+            while (doomed.Count > 0)
             {
-                if (o is GameObject go) { go.transform.parentTransform?.children.Remove(go.transform); Kill(go); }
-                else if (o is Component c && c.owner != null) { c.destroyed = true; c.owner.components.Remove(c); }
+                Object[] now = doomed.ToArray();
+                doomed.Clear();
+                foreach (Object o in now)
+                {
+                    if (o is GameObject go) { Leave(go); go.transform.parentTransform?.children.Remove(go.transform); Kill(go); }
+                    else if (o is Component c && c.owner != null) { c.destroyed = true; c.owner.components.Remove(c); }
+                }
             }
-            doomed.Clear();
             objects.RemoveAll(o => o.destroyed);
+        }
+
+        /// <summary>Ends the contacts of the colliders on go and under it while it is still whole,
+        /// as Unity's Physics2D.callbacksOnDisable does.</summary>
+        static void Leave(GameObject go)
+        {
+            foreach (var (a, b) in touching.ToArray())
+                if (Under(a, go) || Under(b, go))
+                {
+                    touching.Remove((a, b));
+                    Tell(a, b, "OnTriggerExit2D");
+                    Tell(b, a, "OnTriggerExit2D");
+                }
+        }
+
+        static bool Under(Component c, GameObject go)
+        {
+            for (Transform t = c.transform; t != null; t = t.parentTransform)
+                if (t.gameObject == go) return true;
+            return false;
         }
 
         static void Kill(GameObject go)
