@@ -38,6 +38,7 @@ public class AdadPlugin:MonoBehaviour{
     }
         //Disable banner Ads
         public void DisableBannerAds(){
+        Initinalize();
         adadUnityObject.Call("disableBannerAds");
     }
         //Enable banner Ads

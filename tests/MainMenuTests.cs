@@ -189,6 +189,7 @@ public class MainMenuTests : World
         Fresh();
         StartGame();
         Assert.False(Find("BuyInfin").GetComponent<Button>().interactable);
+        Assert.DoesNotContain(log, l => l.StartsWith("error:"));
     }
 
     [Fact]

@@ -34,6 +34,8 @@ public abstract class World : IDisposable
         ConnectPointsWithCubeMesh.canTransferTag = true;
         LevelsManeger.musicGameIsReducing = false;
         AppManeger.started = AdadPlugin.adadInitialized = false;
+        AdadPlugin.adadUnityObject = AdadPlugin.activity = null;
+        AdadPlugin.pluginClass = null;
         foreach (FieldInfo f in typeof(Soomla.Store.StoreEvents).GetFields()) f.SetValue(null, null);
         Soomla.Store.StoreInventory.Paid = false;
         Scenes.Register();
