@@ -120,16 +120,13 @@ namespace UnityEngine
         /// <summary>Carries out the frame's destroys; an exit handler may destroy more, which go too.</summary>
         static void Flush()
         {
-            while (doomed.Count > 0)
+            for (int i = 0; i < doomed.Count; i++)
             {
-                Object[] now = doomed.ToArray();
-                doomed.Clear();
-                foreach (Object o in now)
-                {
-                    if (o is GameObject go) { Leave(go); go.transform.parentTransform?.children.Remove(go.transform); Kill(go); }
-                    else if (o is Component c && c.owner != null) { c.destroyed = true; c.owner.components.Remove(c); }
-                }
+                Object o = doomed[i];
+                if (o is GameObject go) { Leave(go); go.transform.parentTransform?.children.Remove(go.transform); Kill(go); }
+                else if (o is Component c && c.owner != null) { c.destroyed = true; c.owner.components.Remove(c); }
             }
+            doomed.Clear();
             objects.RemoveAll(o => o.destroyed);
         }
 
@@ -163,8 +160,7 @@ namespace UnityEngine
         internal static void StopCoroutinesUnder(GameObject go)
         {
             foreach (Coroutine co in coroutines)
-                for (Transform t = co.owner.transform; t != null && !co.done; t = t.parentTransform)
-                    if (t.gameObject == go) co.done = true;
+                if (Under(co.owner, go)) co.done = true;
         }
 
         internal static void Resume(Coroutine co)
