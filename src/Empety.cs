@@ -176,7 +176,7 @@ public class Empety : MonoBehaviour {
                         {
                             // Without a fuse the short plays the spark animation, greys out every
                             // image under the grandparent, and destroys the wire.
-                            Animator anim = sim2.GetComponentInChildren<Animator>();
+                            Animator anim = sim2.GetComponentInChildren<Animator>(true);
                             anim.gameObject.SetActive(true);
                             anim.Play("Dood");
                             if (PlayerPrefs.GetInt("SoundOn") == 1 && !SoundManeger.instanse.etesaliMusic.isPlaying)

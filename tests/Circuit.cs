@@ -107,7 +107,7 @@ public abstract class Circuit : World
         Point(part, x - 1, y);
         Point(part, x + 1, y);
         sw.sim = Fixed(Link(key.transform, x - 1, y, x + 1, y));
-        Scenes.Make("Spark", part.transform, 0, -0.6f).AddComponent<Animator>();
+        Scenes.Make("Spark", part.transform, 0, -0.6f).AddComponent<Animator>().gameObject.SetActive(false);
         return sw;
     }
 

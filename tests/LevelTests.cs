@@ -154,7 +154,9 @@ public class LevelTests : Circuit
         Player.Wait(0.5f);
 
         Assert.False(wire);
-        Assert.Equal("Dood", Child(sw.transform.parent.gameObject, "Spark").GetComponent<Animator>().state);
+        GameObject spark = Child(sw.transform.parent.gameObject, "Spark");
+        Assert.True(spark.activeSelf);
+        Assert.Equal("Dood", spark.GetComponent<Animator>().state);
         Assert.Equal(new Color(0.85f, 0.85f, 0.85f, 1), sw.GetComponent<Image>().color);
 
         wire = fuse.sim;
@@ -172,6 +174,7 @@ public class LevelTests : Circuit
         Assert.True(fuse.klidOnOrOff);
         Player.Wait(1);
         Assert.False(fuse.klidOnOrOff);
+        Assert.DoesNotContain(log, l => l.StartsWith("error:"));
     }
 
     [Fact]
