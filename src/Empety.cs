@@ -159,7 +159,7 @@ public class Empety : MonoBehaviour {
 
                     //explore
 
-                    if (!other.transform.parent.gameObject.GetComponent<Sims>().canDestroy)
+                    if (other.transform.parent.gameObject.GetComponent<Sims>() && !other.transform.parent.gameObject.GetComponent<Sims>().canDestroy)
                     {
                         GameObject sim2 = other.gameObject.transform.parent.gameObject.transform.parent.gameObject.transform.parent.gameObject;
                         if (Fiuz)

@@ -134,6 +134,10 @@ public class LevelTests : Circuit
         Player.Wait(0.4f);
         Assert.Empty(Wires);
         Assert.DoesNotContain(log, l => l.Contains("vibrate"));
+
+        Object.Destroy(Link(null, -4, 1, -3, 1, -3, -1, -4, -1).GetComponent<Sims>());
+        Player.Wait(0.4f);
+        Assert.DoesNotContain(log, l => l.StartsWith("error:"));
     }
 
     [Fact]
