@@ -83,7 +83,7 @@ public class Level17 : MonoBehaviour
     IEnumerator ienum()
     {
         yield return new WaitForSeconds(1f);
-        if (Clids.Length == 5 && Lamps.Length == 2)
+        if (Clids.Length == 5 && Lamps.Length == 2 && clidF)
         {
             LampScript lamp1 = Lamps[0].GetComponentInChildren<LampScript>();
             LampScript lamp2 = Lamps[1].GetComponentInChildren<LampScript>();

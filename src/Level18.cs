@@ -75,7 +75,7 @@ public class Level18 : MonoBehaviour
     {
         yield return new WaitForSeconds(1f);
         // Unlike the other levels, this one makes no all-dark check before the first click.
-        if (Clids.Length == 4 && Lamps.Length == 5)
+        if (Clids.Length == 4 && Lamps.Length == 5 && clidF)
         {
             int count = 0;
             clidF.GetComponentInChildren<Switch1>().click();

@@ -60,8 +60,8 @@ public class Level24 : MonoBehaviour
         this.Lamps = GameObject.FindGameObjectsWithTag("Lamp");
         GameObject[] klidTabdils = GameObject.FindGameObjectsWithTag("KlidTabdil");
         // Exactly one lamp is required here. Clids holds the count from the last half signal, not
-        // a fresh search.
-        if (klidTabdils.Length == 2 && this.Lamps.Length == 1 && this.Clids.Length == 2)
+        // a fresh search. Without one fiz and one plain switch the level is lost.
+        if (klidTabdils.Length == 2 && this.Lamps.Length == 1 && this.Clids.Length == 2 && this.clidF && this.clid1)
         {
             this.clidF.GetComponentInChildren<Switch1>().click();
             yield return new WaitForSeconds(0.5f);

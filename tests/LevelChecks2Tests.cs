@@ -56,16 +56,24 @@ public class LevelChecks2Tests : Circuit
         Lamps(3.5f, 7);
     }));
 
-    [Fact]
-    public void Level24WantsTheFizSwitchASwitchAndAStaircaseInSeries() => Assert.True(Won<Level24>("24", () =>
+    /// <summary>Level 24's circuit; fiz marks the first switch, else neither is the fiz one.</summary>
+    static void FizSwitchAndStairs(bool fiz)
     {
-        Switch(-3, 3.5f).fiz = true;
+        Switch(-3, 3.5f).fiz = fiz;
         Switch(0, 3.5f);
         Feed(3.5f, -4);
         Row(3.5f, -2, -1, 1, 2, 7, 8);
         Stairs(3.5f, 3);
         Lamps(3.5f, 8);
-    }));
+    }
+
+    [Fact]
+    public void Level24WantsTheFizSwitchASwitchAndAStaircaseInSeries()
+    {
+        Assert.True(Won<Level24>("24", () => FizSwitchAndStairs(true)));
+        Fresh();
+        Assert.False(Won<Level24>("24", () => FizSwitchAndStairs(false)));
+    }
 
     [Fact]
     public void Level25WantsATwoWaySwitchThatTogglesBothLamps() => Assert.True(Won<Level25>("25", () =>

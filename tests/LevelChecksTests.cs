@@ -185,10 +185,10 @@ public class LevelChecksTests : Circuit
 
     // A main switch marked fiz -------------------------------------------------------------------
 
-    [Fact]
-    public void Level17WantsTheFizSwitchAheadOfTheSwitchPairs() => Assert.True(Won<Level17>("17", () =>
+    /// <summary>Level 17's circuit; fiz marks the switch ahead of the pairs, else none is the fiz one.</summary>
+    static void FizAheadOfPairs(bool fiz)
     {
-        Switch(-4.5f, 2.5f, false).fiz = true;
+        Switch(-4.5f, 2.5f, false).fiz = fiz;
         Feed(2.5f, -5.5f);
         Switch(-1, 1.5f); Switch(2, 1.5f, false);
         Switch(-1, 3.5f); Switch(2, 3.5f, false);
@@ -198,13 +198,21 @@ public class LevelChecksTests : Circuit
         Lamps(1.5f, 4.5f);
         Row(3.5f, 0, 1, 3, 6);
         Lamps(3.5f, 6);
-    }));
+    }
+
+    [Fact]
+    public void Level17WantsTheFizSwitchAheadOfTheSwitchPairs()
+    {
+        Assert.True(Won<Level17>("17", () => FizAheadOfPairs(true)));
+        Fresh();
+        Assert.False(Won<Level17>("17", () => FizAheadOfPairs(false)));
+    }
 
     /// <summary>Level 18's circuit: two lamps behind the fiz switch, and one more behind each other switch.
-    /// bypass feeds "faz" past the fiz switch too.</summary>
-    static void FizAndBranches(bool bypass)
+    /// bypass feeds "faz" past the fiz switch too; without fiz none is the fiz one.</summary>
+    static void FizAndBranches(bool bypass, bool fiz = true)
     {
-        Switch(-4.5f, 2.5f, false).fiz = true;
+        Switch(-4.5f, 2.5f, false).fiz = fiz;
         Feed(2.5f, bypass ? -3.5f : -5.5f);
         Row(2.5f, -3.5f, -1.5f);
         Lamps(2.5f, -1.5f, 0);
@@ -228,5 +236,7 @@ public class LevelChecksTests : Circuit
         Assert.True(Won<Level18>("18", () => FizAndBranches(false)));
         Fresh();
         Assert.False(Won<Level18>("18", () => FizAndBranches(true)));
+        Fresh();
+        Assert.False(Won<Level18>("18", () => FizAndBranches(false, false)));
     }
 }
