@@ -72,9 +72,8 @@ public class Level25 : MonoBehaviour
                 i = 0;
             klidTabdils[i].GetComponentInChildren<SwitchTabdil>().click();
             yield return new WaitForSeconds(1.5f);
-            // This test passes whenever lamp 0 changed or lamp 1 did not, or lamp 0 did not or
-            // lamp 1 did. These cover every case, so it only carries forward the earlier result.
-            this.codition = this.codition && ((this.Lamps[0].GetComponentInChildren<LampScript>().lampOn != tw1) || (this.Lamps[1].GetComponentInChildren<LampScript>().lampOn == tw2) || (this.Lamps[0].GetComponentInChildren<LampScript>().lampOn == tw1 || this.Lamps[1].GetComponentInChildren<LampScript>().lampOn != tw2));
+            // This switch and the next must each change exactly one of the two lamps.
+            this.codition = this.codition && ((this.Lamps[0].GetComponentInChildren<LampScript>().lampOn != tw1) && (this.Lamps[1].GetComponentInChildren<LampScript>().lampOn == tw2) || (this.Lamps[0].GetComponentInChildren<LampScript>().lampOn == tw1 && this.Lamps[1].GetComponentInChildren<LampScript>().lampOn != tw2));
 
             //tst sakt 
             tw1 = this.Lamps[0].GetComponentInChildren<LampScript>().lampOn;
@@ -84,7 +83,7 @@ public class Level25 : MonoBehaviour
                 i = 0;
             klidTabdils[i].GetComponentInChildren<SwitchTabdil>().click();
             yield return new WaitForSeconds(1.5f);
-            this.codition = this.codition && ((this.Lamps[0].GetComponentInChildren<LampScript>().lampOn != tw1) || (this.Lamps[1].GetComponentInChildren<LampScript>().lampOn == tw2) || (this.Lamps[0].GetComponentInChildren<LampScript>().lampOn == tw1 || this.Lamps[1].GetComponentInChildren<LampScript>().lampOn != tw2));
+            this.codition = this.codition && ((this.Lamps[0].GetComponentInChildren<LampScript>().lampOn != tw1) && (this.Lamps[1].GetComponentInChildren<LampScript>().lampOn == tw2) || (this.Lamps[0].GetComponentInChildren<LampScript>().lampOn == tw1 && this.Lamps[1].GetComponentInChildren<LampScript>().lampOn != tw2));
 
             yield return new WaitForSeconds(1);
         }

@@ -75,16 +75,37 @@ public class LevelChecks2Tests : Circuit
         Assert.False(Won<Level24>("24", () => FizSwitchAndStairs(false)));
     }
 
+    /// <summary>Level 25: a two-way switch whose outputs run to two mirrored ones, each feeding a lamp,
+    /// toggles both lamps and each other switch toggles one; idle switches beside one that feeds both lose.</summary>
     [Fact]
-    public void Level25WantsATwoWaySwitchThatTogglesBothLamps() => Assert.True(Won<Level25>("25", () =>
+    public void Level25WantsATwoWaySwitchThatTogglesBothLampsAndOneForEachLamp()
     {
-        TwoWay(-3, 1.5f);
-        Feed(1.5f, -4);
-        Row(2, -2, 0);
-        Lamps(2, 0, 2);
-        TwoWay(-3, 3.5f);
-        TwoWay(1, 3.5f);
-    }));
+        Assert.True(Won<Level25>("25", () =>
+        {
+            TwoWay(-4, 1.5f);
+            Feed(1.5f, -5);
+            TwoWay(-1, 1.5f, true);
+            Row(2, -3, -2);
+            Row(1, -3, -2);
+            Row(1.5f, 0, 1);
+            Lamps(1.5f, 1);
+            TwoWay(-1, 4, true);
+            Link(null, -3, 2, -3, 4.5f, -2, 4.5f);
+            Link(null, -3, 1, -2.5f, 1, -2.5f, 3.5f, -2, 3.5f);
+            Row(4, 0, 2);
+            Lamps(4, 2);
+        }));
+        Fresh();
+        Assert.False(Won<Level25>("25", () =>
+        {
+            TwoWay(-3, 1.5f);
+            Feed(1.5f, -4);
+            Row(2, -2, 0);
+            Lamps(2, 0, 2);
+            TwoWay(-3, 3.5f);
+            TwoWay(1, 3.5f);
+        }));
+    }
 
     // Cross switches ------------------------------------------------------------------------------
 
