@@ -59,7 +59,7 @@ public class Loading : MonoBehaviour
 		text.SetActive (true);
 		progressBar.SetActive (true);
 
-		progressBar.transform.localScale = new Vector3 (loadProgress, progressBar.transform.localScale.y, progressBar.transform.localScale.z);
+		progressBar.transform.localScale = new Vector3 (0, progressBar.transform.localScale.y, progressBar.transform.localScale.z);
 		text.GetComponent<Text> ().text = "Loading " + 0 + " %";
 		anim.Play ("loadAnim");
 

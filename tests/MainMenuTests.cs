@@ -159,6 +159,7 @@ public class MainMenuTests : World
         Assert.NotNull(GameObject.Find("LevelsManeger"));
 
         Tap("Back");
+        Assert.Equal(0, loading.progressBar.transform.localScale.x);
         Player.Wait(2);
         Assert.Equal("MainMenu", Scene);
         Assert.True(loading == Loading.instanse && sound == SoundManeger.instanse);
