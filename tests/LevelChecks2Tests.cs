@@ -142,29 +142,44 @@ public class LevelChecks2Tests : Circuit
     }
 
     [Fact]
-    public void Level28WantsTwoCrossSwitchesInTheStaircase() => Assert.True(Won<Level28>("28", () =>
+    public void Level28WantsTwoCrossSwitchesInTheStaircaseSoAnIdleOneLoses()
     {
-        TwoWay(-5, 1.5f);
-        Cross(-2, 1.5f);
-        Cross(1, 1.5f);
-        TwoWay(4, 1.5f, true);
-        Row(2, -4, -3, -1, 0, 2, 3);
-        Row(1, -4, -3, -1, 0, 2, 3);
-        Feed(1.5f, -6);
-        Row(1.5f, 5, 6.5f);
-        Lamps(1.5f, 6.5f);
-    }));
+        Assert.True(Won<Level28>("28", () =>
+        {
+            TwoWay(-5, 1.5f);
+            Cross(-2, 1.5f);
+            Cross(1, 1.5f);
+            TwoWay(4, 1.5f, true);
+            Row(2, -4, -3, -1, 0, 2, 3);
+            Row(1, -4, -3, -1, 0, 2, 3);
+            Feed(1.5f, -6);
+            Row(1.5f, 5, 6.5f);
+            Lamps(1.5f, 6.5f);
+        }));
+        Fresh();
+        Assert.False(Won<Level28>("28", () => { Cross(2, -3); CrossStaircase(true); }));
+    }
 
-    [Fact]
-    public void Level29WantsTheStaircaseForBothLampsAndTheSwitchForOne() => Assert.True(Won<Level29>("29", () =>
+    /// <summary>Level 29's circuit: a staircase for both lamps, the second behind a switch; wired, the
+    /// cross switch sits in the staircase, otherwise it stands aside and does nothing.</summary>
+    static void StaircaseAndSwitch(bool wired)
     {
         TwoWay(-4, 1.5f);
-        Cross(-1, 1.5f);
         TwoWay(2, 1.5f, true);
-        Row(2, -3, -2);
-        Row(1, -3, -2);
-        Link(null, 0, 2, 1, 1);
-        Link(null, 0, 1, 1, 2);
+        if (wired)
+        {
+            Cross(-1, 1.5f);
+            Row(2, -3, -2);
+            Row(1, -3, -2);
+            Link(null, 0, 2, 1, 1);
+            Link(null, 0, 1, 1, 2);
+        }
+        else
+        {
+            Cross(2, -3);
+            Link(null, -3, 2, 1, 1);
+            Link(null, -3, 1, 1, 2);
+        }
         Feed(1.5f, -5);
         Row(1.5f, 3, 4);
         Lamps(1.5f, 4);
@@ -172,7 +187,15 @@ public class LevelChecks2Tests : Circuit
         Link(null, 4, 1.5f, 4, 3.5f, 5, 3.5f);
         Row(3.5f, 7, 8);
         Lamps(3.5f, 8);
-    }));
+    }
+
+    [Fact]
+    public void Level29WantsTheStaircaseThroughTheCrossSwitchForBothLampsAndTheSwitchForOne()
+    {
+        Assert.True(Won<Level29>("29", () => StaircaseAndSwitch(true)));
+        Fresh();
+        Assert.False(Won<Level29>("29", () => StaircaseAndSwitch(false)));
+    }
 
     // Fluorescent lights --------------------------------------------------------------------------
 
