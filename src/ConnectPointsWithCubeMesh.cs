@@ -86,8 +86,7 @@ public class ConnectPointsWithCubeMesh : MonoBehaviour{
             firstTime = false;
         }
 
-        if (lmousePos.x - mousePos.x + lmousePos.y - mousePos.y > 0.07f||
-            lmousePos.x - mousePos.x + lmousePos.y - mousePos.y < -0.07f)
+        if (Mathf.Abs(lmousePos.x - mousePos.x) + Mathf.Abs(lmousePos.y - mousePos.y) > 0.07f)
         {      
             if (isMousePressed)
             {

@@ -25,8 +25,7 @@ public class DrawLineInMain : MonoBehaviour {
         mousePos.z = 0;
         if (line)
         {
-            if (lmousePos.x - mousePos.x + lmousePos.y - mousePos.y > 0.07f ||
-                lmousePos.x - mousePos.x + lmousePos.y - mousePos.y < -0.07f)
+            if (Mathf.Abs(lmousePos.x - mousePos.x) + Mathf.Abs(lmousePos.y - mousePos.y) > 0.07f)
             {
                 if (isMousePressed)
                 {
