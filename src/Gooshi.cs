@@ -28,7 +28,8 @@ public class Gooshi : MonoBehaviour
             {
                 if (SoundManeger.instanse.bolandgoIphone.isPlaying == false )
                 {
-                    // canZang keeps the clip from restarting while the condition holds.
+                    // canZang keeps the clip from restarting while the condition holds; Off resets
+                    // it once the circuit breaks.
                     if (canZang == true)
                     {
                         canZang = false;
@@ -52,6 +53,7 @@ public class Gooshi : MonoBehaviour
         // Re-checked after the delay, so a break shorter than 0.6 s does not switch it off.
         if (!(pa.tag == "A" && pb.tag == "B" && pc.tag == "C" && (pe.tag == "+" || pe.tag == "-")))
         {
+            canZang = true;
             gameObject.GetComponent<Image>().sprite = off;
             gooshiOn = false;
         }

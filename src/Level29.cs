@@ -23,9 +23,8 @@ public class Level29 : MonoBehaviour
         {
             GameManeger.half = false;
             this.klids = GameObject.FindGameObjectsWithTag("Klid1");
-            // The reset touches only the first Klid1 switch. It throws if none exists when the
-            // half signal arrives.
-            if (this.klids[0].GetComponentInChildren<Switch1>().klidOnOrOff == true)
+            // The reset touches only the first Klid1 switch, if there is one.
+            if (this.klids.Length > 0 && this.klids[0].GetComponentInChildren<Switch1>().klidOnOrOff == true)
             {
                 this.klids[0].GetComponentInChildren<Switch1>().click();
             }

@@ -28,6 +28,7 @@ public class New : MonoBehaviour
 		screenTexture.Apply();
 		
 		byte[] dataToSave = screenTexture.EncodeToPNG();
+		Destroy(screenTexture);
 		
 		// The file is named by local time down to the second, so two captures in the same second
 		// share a name and the later one overwrites the first.
@@ -48,7 +49,7 @@ public class New : MonoBehaviour
 			//Set extra helps to pass data to the Intent
 			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriObject);		
 			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT") , "Level "+ Application.loadedLevelName + "\nGet This Game From \nhttps://store.example/app/com.example.game/");
-			intentObject.Call<AndroidJavaObject>("setType", "image/jpeg");
+			intentObject.Call<AndroidJavaObject>("setType", "image/png");
 			
 			//Instantiate the class to trigger share
 			AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
