@@ -4,8 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// Checks a level with four switches and three lamps. All lamps must light with every switch
-/// closed, and opening any one of the first three switches, or closing the fourth while the third
-/// is open, must leave one or two lamps lit.
+/// closed, and opening any one switch while the other three are closed must leave one or two lamps
+/// lit.
 /// </summary>
 public class Level16 : MonoBehaviour
 {
@@ -129,8 +129,8 @@ public class Level16 : MonoBehaviour
 
             Clids[2].GetComponentInChildren<Switch1>().click();
             yield return new WaitForSeconds(.4f);
-            // Clids[2] was closed again by the click just before this one, so at this check all
-            // four switches are closed.
+            // Clids[2] was closed again by the click just before this one, so at this check only
+            // the fourth switch is open.
             Clids[3].GetComponentInChildren<Switch1>().click();
             yield return new WaitForSeconds(1.5f);
 
