@@ -23,8 +23,6 @@ public class Empety : MonoBehaviour {
     public bool explore;   //Can SIm explore or no
     public bool isSmall;   //Is this point in minimum sim
     public GameObject unDepend;
-    private GameObject gggg;
-    private int ggggi;
     public  bool tagByCode;
     public bool fiuzWork = true;
     public GameObject Fiuz;

@@ -47,8 +47,6 @@ public class GameManeger : MonoBehaviour
 
     //0000000000000000000000000000000000000000000000000000000000000000000
 
-    private static Dictionary<string, int> bk;
-
     public static bool canChekLevel;
     // Use this for initialization
     void Start ()
@@ -61,13 +59,13 @@ public class GameManeger : MonoBehaviour
         failPanel = AllGamePanelsManager.instans.failPanel;
         pausePanel = AllGamePanelsManager.instans.pausePanel;
 
-        Component[] aaa = canvas.gameObject.GetComponentsInChildren(typeof(RectTransform), true);
+        Component[] texts = canvas.gameObject.GetComponentsInChildren(typeof(RectTransform), true);
 
-        for (int i = 0; i < aaa.Length; i++)
+        for (int i = 0; i < texts.Length; i++)
         {
-            if (aaa[i].GetComponent<Text>())
+            if (texts[i].GetComponent<Text>())
             {
-                Text myText = aaa[i].GetComponent<Text>();
+                Text myText = texts[i].GetComponent<Text>();
                 // Every UI Text still using Arial, inactive ones included, is switched to the
                 // "ANDLSO" font from Resources.
                 if (myText.font.name == "Arial")
