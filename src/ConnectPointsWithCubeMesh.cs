@@ -81,7 +81,7 @@ public class ConnectPointsWithCubeMesh : MonoBehaviour{
             pointsList.Add(loc);
             
             line.SetVertexCount(pointsList.Count);
-            line.SetPosition(pointsList.Count - 1, (Vector3)pointsList[pointsList.Count - 1]);
+            line.SetPosition(pointsList.Count - 1, pointsList[pointsList.Count - 1]);
             lmousePos = loc;
             firstTime = false;
         }
@@ -97,7 +97,7 @@ public class ConnectPointsWithCubeMesh : MonoBehaviour{
                 {
                     pointsList.Add(mousePos);
                     line.SetVertexCount(pointsList.Count);
-                    line.SetPosition(pointsList.Count - 1, (Vector3)pointsList[pointsList.Count - 1]);
+                    line.SetPosition(pointsList.Count - 1, pointsList[pointsList.Count - 1]);
                 }
             }
             

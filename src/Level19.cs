@@ -36,7 +36,6 @@ public class Level19 : MonoBehaviour
         if (GameObject.FindGameObjectWithTag("KlidTabdil") && Lamps.Length == 1)
         {
            SwitchTabdil klidt = GameObject.FindGameObjectWithTag("KlidTabdil").GetComponentInChildren<SwitchTabdil>();
-            int count = 0;
             if (Lamps[0].GetComponentInChildren<LampScript>().lampOn)
             {
                 klidt.click();

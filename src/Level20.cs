@@ -32,7 +32,6 @@ public class Level20 : MonoBehaviour
         // the tag search returns them.
         if (klids.Length == 2 && Lamps.Length == 1)
         {
-            int count = 0;
             // The first click is expected to reverse the starting state, and each later click
             // reverses it again. For example, on, off, on, off.
             if (Lamps[0].GetComponentInChildren<LampScript>().lampOn)

@@ -28,8 +28,6 @@ public class Level30 : MonoBehaviour
     {
         yield return new WaitForSeconds(1);
         this.Lamps = GameObject.FindGameObjectsWithTag("Lamp");
-        GameObject[] klidTabdils = GameObject.FindGameObjectsWithTag("KlidTabdil");
-        GameObject[] klidSalibis = GameObject.FindGameObjectsWithTag("KlidSalibi");
         // If any of the three required objects is missing, the level is lost.
         if (GameObject.FindGameObjectWithTag("Mahtabi")!=null && GameObject.FindGameObjectWithTag("MeghBa") != null && GameObject.FindGameObjectWithTag("StartMah") != null)
         {

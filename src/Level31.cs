@@ -24,8 +24,6 @@ public class Level31 : MonoBehaviour {
 		// parts.
 		yield return new WaitForSeconds (1f);
 		Lamps = GameObject.FindGameObjectsWithTag ("Lamp");
-		GameObject[] klidTabdils = GameObject.FindGameObjectsWithTag ("KlidTabdil");
-		GameObject[] klidSalibis = GameObject.FindGameObjectsWithTag ("KlidSalibi");
 		GameObject[] mahtabis = GameObject.FindGameObjectsWithTag ("Mahtabi");
 		GameObject[] balasts = GameObject.FindGameObjectsWithTag ("MeghBa");
 		GameObject[] starts = GameObject.FindGameObjectsWithTag ("StartMah");

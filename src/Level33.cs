@@ -19,10 +19,6 @@ public class Level33 : MonoBehaviour {
 	IEnumerator ienum(){
 		yield return new WaitForSeconds (1f);
 		Lamps = GameObject.FindGameObjectsWithTag ("Lamp");
-		GameObject[] klidTabdils = GameObject.FindGameObjectsWithTag ("KlidTabdil");
-		GameObject[] mahtabis = GameObject.FindGameObjectsWithTag ("Mahtabi");
-		GameObject[] balasts = GameObject.FindGameObjectsWithTag ("MeghBa");
-		GameObject[] starts = GameObject.FindGameObjectsWithTag ("StartMah");
 
 		// Presence check only; counts are not compared, and the first object found with each tag
 		// is the one read.

@@ -17,7 +17,7 @@ public class Level34 : MonoBehaviour {
 			GameManeger.half=false;
 			Clids= GameObject.FindGameObjectsWithTag("Klid1");
 			if(Clids.Length==3){
-				int q=0, f=0;
+				int q=0;
 				for(int i=0;i<Clids.Length;i++){
 					// Switching all three off gives the check a known starting state.
 					if(Clids[i].GetComponentInChildren<Switch1>().klidOnOrOff){

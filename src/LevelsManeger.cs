@@ -59,7 +59,7 @@ public class LevelsManeger : MonoBehaviour
 			
 			if(check==1)
 			{
-				GameObject textGetting = GameObject.Instantiate(text) as GameObject;
+				GameObject textGetting = GameObject.Instantiate(text);
 				textGetting.transform.SetParent(g[i].transform , false);
 				textGetting.GetComponent<Text>().text = g[i].name;
 				g[i].GetComponent<Image>().color = new Color(0,0.06274509f,1,1 );

@@ -16,7 +16,7 @@ public class LoadingScreen : MonoBehaviour
 	void Awake()
 	{
 		// Only the first instance survives scene loads, and later copies destroy themselves.
-		if((bool)instanse)
+		if(instanse)
 		{
 
 			Destroy(gameObject);

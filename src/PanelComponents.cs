@@ -89,8 +89,7 @@ public class PanelComponents : MonoBehaviour
 						{
 							SoundManeger.instanse.click.Play();
 						}
-						GameObject componentGetting = Instantiate (SourceComponet);
-						component = componentGetting.gameObject;
+						component = Instantiate (SourceComponet);
 						component.transform.SetParent(Canvas.transform , false);
 						Vector3 newPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 						newPos.z=0;

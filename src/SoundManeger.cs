@@ -25,7 +25,7 @@ public class SoundManeger : MonoBehaviour
 		
 		// Only the first instance persists, and its Awake also plays FadeOffHome. A destroyed copy
 		// still runs the rest of Awake.
-		if((bool)instanse)
+		if(instanse)
 		{
 			
 			Destroy(gameObject);

@@ -54,7 +54,7 @@ public class Switch1 : MonoBehaviour
 				sim.SetActive(false);
 				// Only switching off retags the wire; switching on shows it again but leaves its
 				// tag unchanged.
-				sim.tag = ("empety");
+				sim.tag = "empety";
 			}
 			klidOnOrOff = false;
 

@@ -36,7 +36,7 @@ public class SwitchTabdil : MonoBehaviour
 			}
 			if(sim1)
 	        {
-				sim1.tag=("empety");
+				sim1.tag="empety";
 
 			}
 			
@@ -56,7 +56,7 @@ public class SwitchTabdil : MonoBehaviour
 			}
 			if(sim2)
 			{
-				sim2.tag=("empety");
+				sim2.tag="empety";
 
 			}
 		}
