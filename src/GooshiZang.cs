@@ -14,8 +14,8 @@ public class GooshiZang : MonoBehaviour
     {
 
 
-        // Rings when pd is tagged D, pC is tagged C, and pE carries either polarity. The two pE
-        // branches differ only in sign.
+        // Rings when DpichGooshi is tagged D, pC is tagged C, and pE carries either polarity. The
+        // two pE branches differ only in sign.
         if (DpichGooshi.tag == "D" && ((pE.tag == "+" && pC.tag == "C") || (pE.tag == "-" && pC.tag == "C")))
         {
             zang = true;

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// A lamp with two terminal pairs. It turns on when one pair has a plain live or neutral tag and
-/// the other pair the matching "Pal" tag, and the "start" and "start1" tags are also split across
+/// the other pair the opposite "Pal" tag, and the "start" and "start1" tags are also split across
 /// the pairs.
 /// </summary>
 public class LampMahtabi : MonoBehaviour
